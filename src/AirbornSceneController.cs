@@ -1,0 +1,165 @@
+using UnityEngine;
+
+public partial class AirbornSceneController : MonoBehaviour {
+	
+	/// <summary>
+	/// The live camera image is drawn onto this target each frame, but only when the camera texture
+	/// has a usable size.
+	/// </summary>
+	public Transform cameraGroup;
+	public Transform cameraImageTarget;
+	public float LowpassKernelWidthInSeconds = 1;
+	GameObject clouds;
+	
+	public float timeUntilPhoneScene = 3.0f;
+	float timeUntilPhoneRingSound;
+	float timeUntilPhoneReplySound;
+	
+	GameObject copterObject;
+	Helicopter copter;
+	Transform passenger;
+	
+	Transform cameraTransform;
+	Texture2D texture;
+	bool doesSupportAR;
+	
+	bool hasPassenger = false;
+	bool passengerRight = false;
+	
+	GUIAirController GUIcontrol;
+	
+	/// <summary>
+	/// Start has to run InitHelicopter first, because the skydome fallback reparents the main
+	/// camera onto copterObject.
+	/// </summary>
+	void Start () {
+		InitHelicopter();
+		
+		// Only an object named exactly "clouds" is picked up. If several match, the last one found
+		// wins. If none match, clouds stays null.
+		GameObject[] gobjs = FindObjectsOfType(typeof(GameObject)) as GameObject[];
+		foreach(GameObject gobj in gobjs){
+			if (gobj.name == "clouds")
+				clouds = gobj;
+			}
+		
+		
+		GameObject GUIHelp = GameObject.Find("gui_air_help");
+
+		GUIcontrol = (GUIAirController) GUIHelp.GetComponent(typeof(GUIAirController));
+	
+		
+		
+		
+		// The ring comes 1 s after the scene timer and the reply 1.5 s after the ring. For
+		// example, 3.0 gives a ring at 4.0 and a reply at 5.5.
+		timeUntilPhoneRingSound = timeUntilPhoneScene + 1;
+		timeUntilPhoneReplySound = timeUntilPhoneRingSound + 1.5f;
+				
+		StartCoroutine(WaitBeforeLoadingNextScene());
+		
+	}
+	
+	void Update () {
+		// Capture is restarted whenever the live camera is not shown. Clearing texture makes
+		// StartCameraCapture wait for a fresh one.
+		if (!iOS.liveCameraShown) {
+			texture = null;
+			StartCameraCapture();
+		}
+		
+		
+		if(doesSupportAR) {
+			Graphics.Blit(texture, cameraImageTarget.renderer.material);
+		}
+		
+	}
+	
+	void AnimatePassengerWithCameraRotation() {
+		if(!hasPassenger) return;
+		
+		// shouldBeRight is true when the absolute z of the camera's right axis lies within 0.2 of
+		// sinpi4.
+		Vector3 headingVector = cameraTransform.TransformDirection(Vector3.right);
+		const float sinpi4 = 0.54030231f;
+		bool shouldBeRight = isEqual(
+			headingVector.z > 0 ? headingVector.z : -headingVector.z, sinpi4, 0.2f
+		);
+		
+		// Only a change of side updates passengerRight.
+		if(passengerRight == shouldBeRight) return;        // nothing to do
+		
+		passengerRight = shouldBeRight;
+	}
+	
+	void OnApplicationPause(bool paused) { }
+	
+	void InitHelicopter() {
+		copterObject = (GameObject)GameObject.Instantiate(Resources.Load("heli_container"));
+		copterObject.transform.position = new Vector3(0, 0, 0);
+		copter = (Helicopter)copterObject.GetComponent(typeof(Helicopter));
+		StartCoroutine(WaitBeforeHeliComesIn());
+	}
+	
+	void InitPassenger() {
+		if(GameMgr.CurrentPassengerPrefab == null) {
+			hasPassenger = false;
+			return;
+		}
+		
+		hasPassenger = true;
+		
+		passenger = (Transform)Instantiate(GameMgr.CurrentPassengerPrefab);
+		passenger.parent = cameraGroup;
+		// The passenger sits 0.5 along x inside cameraGroup and keeps the prefab's own y.
+		passenger.localPosition = new Vector3(.5f, passenger.localPosition.y, 0.0f);
+		passenger.localRotation = Quaternion.identity;
+	}
+	
+	void StartCameraCapture() {
+		iOS.StartCameraCapture();
+		
+		// This spins inside the frame until iOS.ARTexture returns a texture, so the frame blocks
+		// until one arrives.
+		while(texture == null) {
+			texture = iOS.ARTexture;
+		}
+		
+		doesSupportAR = TextureHasValidSize(texture);
+		if(!doesSupportAR) {
+			ReplaceCameraWithSkydome();
+		}
+		else {
+			cameraImageTarget.gameObject.SetActive(true);
+			
+			// manually configure the point where the image is rendered to
+			cameraImageTarget.localPosition = // move image away from the camera
+				cameraImageTarget.localRotation * (Vector3.right * cameraImageTarget.localPosition.x);
+			// The z scale follows the image aspect. For example, a 640x480 image gives 480/640 =
+			// 0.75.
+			cameraImageTarget.localScale = new Vector3(1f, 1f, texture.height / (float)texture.width);
+		}
+	}
+	
+	void StopCameraCapture() {
+		// Stopping is skipped when the live camera is not shown.
+		if(!iOS.liveCameraShown) return;
+		iOS.StopCameraCapture();
+	}
+	
+	void playComingToGetYou(){
+		Debug.Log ("playing coming to get you");
+	}
+	
+	void ReplaceCameraWithSkydome() {
+		// The camera is moved to the helicopter's origin before cameraGroup is destroyed. The
+		// skydome and skybox then follow it.
+		Camera.main.transform.parent = copterObject.transform;
+		Camera.main.transform.localPosition = new Vector3(0,0,0);
+		Camera.main.transform.localRotation = Quaternion.identity;
+		GameObject.Destroy(cameraGroup.gameObject);
+        SkyDome.cameraTransform = Camera.main.transform;
+        Skybox.cameraTransform = Camera.main.transform;
+	}
+	
+}

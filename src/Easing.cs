@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+/// <summary>
+/// This has no members.
+/// </summary>
+public class Easing : MonoBehaviour {
+	
+}

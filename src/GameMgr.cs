@@ -1,0 +1,165 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System;
+
+/// <summary>
+/// This is static game state shared across scene loads. init runs its setup only once.
+/// </summary>
+public static class GameMgr{
+	
+	public class guiinfo{
+		public Texture2D	texture1;
+		public Texture2D	texture2;
+		public int			texturecount;
+	}
+	
+	public class landinginfo{
+		
+		public Transform prefab;
+		public bool isPickup;
+		public int passengerIndex;
+	}
+	
+	public enum e_Event{
+		callfinished,
+		landed
+	};
+	
+	private static bool inited = false;
+	private static int[] randomplaceArray;
+	private static int[] randompassengerArray;
+	/// <summary>
+	/// Indices used below: 2 is main_menu, 3 is homeground, 4 is EndScene. This order must be kept.
+	/// </summary>
+	private static string[] _sceneNames = new string[] { "helicopter_in_air", "phone_scene", "main_menu", "homeground" , "EndScene"};
+	
+	private static int numtrips;
+	private static int GUIcount;
+	
+	private static int journeynum;
+	private static int _landindex;
+	
+	private static bool isPickup;
+	private static bool _isGameOver = false;
+	
+	/// <summary>
+	/// callfinished restarts at the menu; landed advances the current trip.
+	/// </summary>
+	public static void setEvent(e_Event e){
+		switch(e){
+		case e_Event.callfinished:
+			newGame();
+			break;
+		case e_Event.landed:
+			newtrip();
+			break;
+		}
+	}
+	
+	private static void gameOver(){
+		if (!inited) init();
+		
+
+		journeynum = 0;
+		_landindex = 0;
+		_isGameOver = true;
+		
+		
+		Application.LoadLevel(_sceneNames[4]);
+		
+	}
+	
+	public static void reSeedGame(){	
+			_isGameOver = false;
+			// The int Range excludes its maximum, so this yields 1 or 2.
+			GUIcount = UnityEngine.Random.Range(1,3);
+			_landindex = 0;
+			isPickup = true;
+			Application.LoadLevel(_sceneNames[2]);
+	
+	}
+	public static void newGame(){
+		
+		if (!inited) init();		
+		
+		journeynum = 0;
+		_landindex = 0;
+		_isGameOver = false;
+		
+		Application.LoadLevel(_sceneNames[2]);		
+		
+	}
+	
+	private static void newtrip(){
+		if (!inited) init();
+		
+		// The second landing of a trip goes to the home ground and starts the next journey. The
+		// first landing either ends the game after numtrips journeys or moves to the second
+		// landing.
+		if (_landindex >=1){
+			++journeynum;
+			_landindex = 0;				
+			
+			Application.LoadLevel(_sceneNames[3]);				
+			
+			return;
+		}
+		
+		if (journeynum >= numtrips) {
+			journeynum = 0;
+			_isGameOver = true;
+		}else{
+			++_landindex;
+		}
+		
+	}
+	
+	private static void resetGame(){		
+		
+		journeynum = 0;
+		_landindex = 0;
+		_isGameOver = true;		
+		initArray();
+		Application.LoadLevel(_sceneNames[4]);
+	}
+	
+	/// <summary>
+	/// Each array is a random order of 1..numtrips, built by retrying on duplicates. For example, 5
+	/// gives a permutation of 1..5. With 0, the arrays are empty.
+	/// </summary>
+	private static void initArray(){
+		List<int> templist = new List<int>();
+		int counter = 0;
+		while (templist.Count <numtrips){
+			counter = UnityEngine.Random.Range(1,numtrips+1);
+			if (!templist.Contains(counter))
+					templist.Add(counter);
+		}
+		randomplaceArray = templist.ToArray();
+		
+		templist = new List<int>();
+		counter = 0;
+		while (templist.Count <numtrips){
+			counter = UnityEngine.Random.Range(1,numtrips+1);
+			if (!templist.Contains(counter))
+					templist.Add(counter);
+		}
+		randompassengerArray = templist.ToArray();
+	}
+	
+	public static void init(){
+		if (inited) return;
+		
+		
+		isPickup = true;
+		numtrips = 5;
+		GUIcount = UnityEngine.Random.Range(1,3);
+		journeynum = 0;
+		_landindex = 0;
+		
+		
+		List<Texture2D> textList = new List<Texture2D>( Resources.LoadAll<Texture2D>("GUI_Fonts") );
+		
+		initArray();
+	}
+}

@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public partial class PhonecallSceneController : MonoBehaviour {
+	
+	Helicopter copter;
+	
+	void Start () {		
+		StartCoroutine(WaitTimeAndLoadNextScene());
+		
+		// LoadLevel takes effect after this frame, so the rest of Start still runs.
+		GameMgr.reSeedGame();
+		
+		
+		GameObject o = GameObject.Find ("ground_cloud_cast_shadow");
+		AudioSource asrc = o.audio;
+		asrc.volume = new GameMgr.FaderAudioVariant().getValue();
+		
+		GameObject[] gobjs = FindObjectsOfType(typeof(GameObject)) as GameObject[];
+		foreach(GameObject gobj in gobjs){
+			if (gobj.name == "heliContainer"){
+				copter = gobj.GetComponent(typeof(Helicopter)) as Helicopter;
+				// This sets a fixed pose for the helicopter in this scene.
+				gobj.transform.rotation = Quaternion.Euler(-30.401f, 110f,47.814f);
+				gobj.transform.position = new Vector3(5, 1.41f, 2.6f);
+			}
+		}
+		
+		
+	}
+	
+	void OnStoppedMoving() {
+		Debug.Log("Stopped booping!");
+		PlaySceneAnimation();
+	}
+	
+	void PlaySceneAnimation() {
+	}
+
+	void StopMusic() {
+		GameObject masterAudio = GameObject.Find("MasterAudio");
+		Destroy(masterAudio);
+	}
+	
+	void HideHelicopterIfPresentInScene() {
+		GameObject helicopter = GameObject.Find("heli_container");
+		if(helicopter) {
+			helicopter.SetActive(false);
+		}
+	}
+	
+	void NotifyAndLoadLevel(string levelName) {
+		Debug.Log("Time's up! I'll need this seat");
+		Clouds.FadeOut(1.5f);
+		StartCoroutine (WaitforEffect(levelName));
+	}
+}
