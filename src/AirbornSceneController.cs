@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public partial class AirbornSceneController : MonoBehaviour {
 	
@@ -160,6 +161,32 @@ public partial class AirbornSceneController : MonoBehaviour {
 		GameObject.Destroy(cameraGroup.gameObject);
         SkyDome.cameraTransform = Camera.main.transform;
         Skybox.cameraTransform = Camera.main.transform;
+	}
+	
+	IEnumerator WaitBeforeHeliComesIn() {
+		// The passenger is seated before the first frame's camera capture, which may destroy cameraGroup. The flight GUI
+		// fades in once the helicopter has come in.
+		InitPassenger();
+		yield return new WaitForSeconds(1.0f);
+		GUIcontrol.SendMessage("fadeIn", 2.0f);
+	}
+	
+	IEnumerator WaitBeforeLoadingNextScene() {
+		// The phone rings and is answered during the flight. phone_scene is loaded by the GUI at the journey's end, or
+		// on a tap once the landing help is on, so neither this timer nor the journey cuts the other short.
+		yield return new WaitForSeconds(timeUntilPhoneRingSound);
+		copter.playSnd(Helicopter.e_sndtype.phonecall);
+		yield return new WaitForSeconds(timeUntilPhoneReplySound - timeUntilPhoneRingSound);
+		copter.playSnd(Helicopter.e_sndtype.answercall1);
+	}
+	
+	bool isEqual(float value, float target, float tolerance) {
+		return Mathf.Abs(value - target) <= tolerance;
+	}
+	
+	// A blank 1x1 texture is what a device without a camera gives.
+	bool TextureHasValidSize(Texture2D texture) {
+		return texture.width > 1 && texture.height > 1;
 	}
 	
 }

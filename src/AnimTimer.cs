@@ -55,6 +55,7 @@ public class AnimTimer : MonoBehaviour {
 		
 		if (++index == objects.Count){
 			isRunning = false;
+			lastTrig = Time.time;
 		}
 		
 	}

@@ -16,7 +16,8 @@ public class AnimWait : MonoBehaviour {
 		// A waittime of 0 or less counts as already done.
 		if (waittime <= 0) isDone = true;
 		else isDone = false;		
-		this.animation.Stop();
+		anim = this.animation;
+		anim.Stop();
 		
 		GameObject o = GameObject.FindWithTag("GameController");
 		ctl  = o.transform.GetComponent("HomeSceneController") as HomeSceneController;
@@ -24,6 +25,10 @@ public class AnimWait : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
+		// The animation has ended once it has played and stopped.
+		if (anim.isPlaying) playcount++;
+		else if (playcount > 0) animEnded = true;
+		
 		if (!animEnded && !isDone)
 			return;
 		else{

@@ -21,6 +21,12 @@ public class AudioManager {
 	};
 	
 	private static AudioManager instance;
+	
+	// The instance exists from the first use of AudioManager until Destroy.
+	static AudioManager(){
+		instance = new AudioManager();
+		instance.Init();
+	}
 
 	
 	void Init(){

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 
 
@@ -49,9 +50,9 @@ public partial class Clouds{
 	
 	
 	public static void FadeOut(float duration){
-		// The instance is created on first use and attaches the cloud particles under
-		// heli_container.
-		if(instance == null) {
+		// The instance is created on first use, and again once its clouds have gone with their scene, and attaches the
+		// cloud particles under heli_container.
+		if(instance == null || !instance.clouds) {
 			instance = new Clouds();
 			instance.Init();
 		} 
@@ -60,5 +61,42 @@ public partial class Clouds{
 			fadeout(instance.clouds, duration);
 		
 	}
+	
+	static void fadeout(GameObject obj, float duration) {
+		((MonoBehaviour)(new GameObject()).AddComponent(typeof(FluffyCloudsController))).StartCoroutine(FadeAlpha(obj, duration));
+	}
+	
+	static IEnumerator FadeAlpha(GameObject obj, float duration) {
+		Material material = obj.renderer.material;
+		float start = Time.time;
+		float alpha = 1f;
+		while (alpha > 0f) {
+			alpha = 1f - Mathf.Clamp01((Time.time - start) / duration);
+			material.color = new Color(material.color.r, material.color.g, material.color.b, alpha);
+			yield return null;
+		}
+	}
+	
+	// The clouds rise out of view by moveOutDistance over the duration.
+	const float moveOutDistance = 10f;
+	
+	static IEnumerator MoveOut(float delay, GameObject obj, float duration) {
+		yield return new WaitForSeconds(delay);
+		Vector3 from = obj.transform.position;
+		float start = Time.time;
+		float done = 0f;
+		while (done < 1f) {
+			done = Mathf.Clamp01((Time.time - start) / duration);
+			obj.transform.position = from + Vector3.up * (moveOutDistance * done);
+			yield return null;
+		}
+	}
+	
+}
+
+/// <summary>
+/// This runs the clouds' coroutines, as Clouds is not a component.
+/// </summary>
+public class FluffyCloudsController : MonoBehaviour {
 	
 }

@@ -157,8 +157,9 @@ public class GUIAirController : MonoBehaviour {
 		
 		
 		
-		// Full alpha loads the phone scene. Reaching zero ends the fade and resumes the flight.
-		if (alpha >= 1f){
+		// A fade out that reaches full alpha loads the phone scene; a fade in starts there. Reaching zero ends the fade
+		// and resumes the flight.
+		if (alpha >= 1f && !dofadeIn){
 			alpha = 1;
 			
 			Application.LoadLevel(Scenes.PhonecallSceneName);
@@ -284,9 +285,9 @@ public class GUIAirController : MonoBehaviour {
 		updateCopterRect();	
 		
 		if (!hasLandingHelp){
-			// Help starts once elapsed time reaches 70% of (journeyDuration - starttime). For
-			// example, with 150 and starttime 0, that is 105 s.
-			if ((Time.time - starttime)*100 >= (journeyDuration-starttime)*70){
+			// Help starts once elapsed time reaches 70% of journeyDuration. For example, with
+			// 150, that is 105 s.
+			if ((Time.time - starttime)*100 >= journeyDuration*70){
 				//start help
 				hasLandingHelp = true;
 				playLandingHelpSnd();	

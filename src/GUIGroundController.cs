@@ -173,6 +173,9 @@ public class GUIGroundController : MonoBehaviour {
 
 		GUI.DrawTexture(helprect, aninimationFrames[curFrame]);
        
+		checkHelp();
+		if (showLiftoffHelp)
+			GUI.Label(helprect, currentHelpimg);
 		
     }
 	

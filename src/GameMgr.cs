@@ -18,6 +18,7 @@ public static class GameMgr{
 		public Transform prefab;
 		public bool isPickup;
 		public int passengerIndex;
+		public int placeIndex;
 	}
 	
 	public enum e_Event{
@@ -41,6 +42,61 @@ public static class GameMgr{
 	
 	private static bool isPickup;
 	private static bool _isGameOver = false;
+	private static List<Texture2D> textList;
+	
+	/// <summary>
+	/// The GUI variant (GUIcount) with its two textures: "GUI_Fonts" holds two for each variant, in order.
+	/// </summary>
+	public static guiinfo gui {
+		get {
+			if (!inited) init();
+			guiinfo info = new guiinfo();
+			info.texturecount = GUIcount;
+			info.texture1 = textList[GUIcount * 2 - 2];
+			info.texture2 = textList[GUIcount * 2 - 1];
+			return info;
+		}
+	}
+	
+	/// <summary>
+	/// The first landing of a trip picks up the journey's passenger, the second drops them off at the journey's place.
+	/// </summary>
+	public static landinginfo LandingInfo {
+		get {
+			if (!inited) init();
+			landinginfo info = new landinginfo();
+			info.isPickup = _landindex == 0;
+			info.passengerIndex = randompassengerArray[journeynum % numtrips];
+			info.placeIndex = randomplaceArray[journeynum % numtrips];
+			info.prefab = PassengerPrefab(info.passengerIndex);
+			return info;
+		}
+	}
+	
+	/// <summary>
+	/// The passenger on board: only between a trip's pickup and its dropoff.
+	/// </summary>
+	public static Transform CurrentPassengerPrefab {
+		get {
+			if (!inited) init();
+			return _landindex == 1 ? PassengerPrefab(randompassengerArray[journeynum]) : null;
+		}
+	}
+	
+	private static Transform PassengerPrefab(int passengerIndex){
+		GameObject prefab = Resources.Load("passenger" + passengerIndex) as GameObject;
+		return prefab ? prefab.transform : null;
+	}
+	
+	/// <summary>
+	/// The ambient volume fades with the journeys made: 1 at the start, less after each journey.
+	/// </summary>
+	public class FaderAudioVariant{
+		public float getValue(){
+			if (!inited) init();
+			return 1f - (float)journeynum / (numtrips + 1);
+		}
+	}
 	
 	/// <summary>
 	/// callfinished restarts at the menu; landed advances the current trip.
@@ -94,8 +150,8 @@ public static class GameMgr{
 		if (!inited) init();
 		
 		// The second landing of a trip goes to the home ground and starts the next journey. The
-		// first landing either ends the game after numtrips journeys or moves to the second
-		// landing.
+		// first landing either ends the game after numtrips journeys, with new orders for the
+		// next game, or moves to the second landing.
 		if (_landindex >=1){
 			++journeynum;
 			_landindex = 0;				
@@ -106,8 +162,7 @@ public static class GameMgr{
 		}
 		
 		if (journeynum >= numtrips) {
-			journeynum = 0;
-			_isGameOver = true;
+			resetGame();
 		}else{
 			++_landindex;
 		}
@@ -158,8 +213,9 @@ public static class GameMgr{
 		_landindex = 0;
 		
 		
-		List<Texture2D> textList = new List<Texture2D>( Resources.LoadAll<Texture2D>("GUI_Fonts") );
+		textList = new List<Texture2D>( Resources.LoadAll<Texture2D>("GUI_Fonts") );
 		
 		initArray();
+		inited = true;
 	}
 }

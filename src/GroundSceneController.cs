@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections;
 public partial class GroundSceneController : MonoBehaviour {
 	Transform passenger;
 	GameObject shadow;
@@ -103,6 +104,21 @@ public partial class GroundSceneController : MonoBehaviour {
 
 		
 		
+	}
+	
+	/// <summary>
+	/// The landing: the passenger is seated as GameMgr.LandingInfo says, with passengers_NPCs as the fallback prefab, and
+	/// the trip counts the landing once the scene runs.
+	/// </summary>
+	IEnumerator InitGround(){
+		isPickup = GameMgr.LandingInfo.isPickup;
+		if (isPickup){
+			InitPassengerPickup(passenger);
+		}else{
+			InitPassengerDropoff(passenger);
+		}
+		yield return null;
+		GameMgr.setEvent(GameMgr.e_Event.landed);
 	}
 	
 }

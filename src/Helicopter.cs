@@ -89,4 +89,44 @@ public class Helicopter : MonoBehaviour {
 		MapDestinationReached	//14
 	};
 	
+	void Awake(){
+		audio1 = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+		audio2 = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+	}
+	
+	/// <summary>
+	/// Plays the clip, or one clip of the list, held for the sound type. Passengers 1 to 5 are the fisherman, fox,
+	/// robot, rooster and doctor; places 1 to 5 are the heliport, beach, hospital, playground and factory.
+	/// </summary>
+	public void playSnd(e_sndtype type){
+		GameMgr.landinginfo info = GameMgr.LandingInfo;
+		int passenger = info.passengerIndex - 1;
+		AudioClip clip = null;
+		switch(type){
+		case e_sndtype.phonecall:		clip = phonecallClip; break;
+		case e_sndtype.answercall1:		clip = pick(answerPhoneClips); break;
+		case e_sndtype.customerCall:	clip = pick(new List<AudioClip>[]{fishermanCallClips, foxCallClips, robotCallClips, roosterCallClips, doctorCallClips}[passenger]); break;
+		case e_sndtype.confirmpickup:	clip = pick(confirmClips); break;
+		case e_sndtype.LandingHelp:		clip = pick(new List<AudioClip>[]{landingClipsHeli, landingClipsBeach, landingClipsHospital, landingClipsPlayground, landingClipsFactory}[info.placeIndex - 1]); break;
+		case e_sndtype.greetPassenger:	clip = pick(generalGreetClips); break;
+		case e_sndtype.helidoors:		clip = doorsAreOpen ? heliDoorsCloseClip : heliDoorsOpenClip; doorsAreOpen = !doorsAreOpen; break;
+		case e_sndtype.pickupphone:		clip = pick(pickupPhoneClips); break;
+		case e_sndtype.HiPassenger:		clip = new AudioClip[]{hiFishClip, hiFoxClip, hiRobotClip, hiRoosterClip, hiDoctorClip}[passenger]; break;
+		case e_sndtype.thxpassenger:	clip = new AudioClip[]{thxfishClip, thxfoxClip, thxrobotClip, thxroosterClip, thxdoctorClip}[passenger]; break;
+		case e_sndtype.goodbyepilots:	clip = pick(goodbyeClips); break;
+		case e_sndtype.LandingAtHome:	clip = pick(landingClipsHome); break;
+		case e_sndtype.letsgohome:		clip = pick(letsGoHomeClips); break;
+		case e_sndtype.PassengerWalk:	clip = pick(new List<AudioClip>(passengerWalkingClips)); break;
+		case e_sndtype.MapDestinationReached:	clip = mapDestReachedClip; break;
+		}
+		// A sound that comes while another plays goes to the second source.
+		AudioSource source = audio1.isPlaying ? audio2 : audio1;
+		source.clip = clip;
+		source.Play();
+	}
+	
+	AudioClip pick(List<AudioClip> clips){
+		return clips[Random.Range(0, clips.Count)];
+	}
+	
 }

@@ -11,6 +11,12 @@ public class HomeSceneController : MonoBehaviour {
 		waitstart = Time.time;
  	}
 	
+	// extratimetowait after the wait has started, the game goes on to the phone scene.
+	void Update () {
+		if (iswaiting && Time.time - waitstart >= extratimetowait)
+			goToLastScene();
+	}
+	
 	/// <summary>
 	/// Only the first call starts the wait timer; later calls are ignored.
 	/// </summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class IntroSceneController : MonoBehaviour {
 
@@ -8,7 +9,10 @@ public class IntroSceneController : MonoBehaviour {
 	public float movieLengthTimeInSeconds;
 	
 	
-	void Start () {
+	// The game starts once the intro movie has played.
+	IEnumerator Start () {
+		yield return new WaitForSeconds(movieLengthTimeInSeconds);
+		GameMgr.newGame();
 	}
 	
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public partial class MotionDetector : MonoBehaviour {
 	public float sqrMagnitudeThreshold = 1.0e-2f;
@@ -13,5 +14,20 @@ public partial class MotionDetector : MonoBehaviour {
 		magnituteThreshold = 
 			iOS.IsNextGenDevice ? sqrMagnitudeThresholdNextGen : sqrMagnitudeThreshold;
 		StartCoroutine(MonitorSpeed());
+	}
+	
+	// The acceleration is sampled every updateInterval; once its change falls under the threshold, the object is
+	// told that the device has stopped moving.
+	IEnumerator MonitorSpeed() {
+		Vector3 last = Input.acceleration;
+		while (true) {
+			yield return new WaitForSeconds(updateInterval);
+			m = (Input.acceleration - last).sqrMagnitude;
+			last = Input.acceleration;
+			if (m < magnituteThreshold) {
+				SendMessage("OnStoppedMoving");
+				yield break;
+			}
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public partial class MusicManager : MonoBehaviour {
 	private const string objTag = "Music";
@@ -31,4 +32,15 @@ public partial class MusicManager : MonoBehaviour {
         	StartCoroutine(AudioHelper.FadeOut(loopPlayer));
 		}
     }
+	
+	// The loop starts once the intro has ended, unless Stop faded the intro out.
+	IEnumerator PlayClips(AudioSource intro, AudioSource loop) {
+		intro.Play();
+		while (intro.isPlaying)
+			yield return null;
+		if (intro.volume > 0) {
+			loop.loop = true;
+			loop.Play();
+		}
+	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public partial class PhonecallSceneController : MonoBehaviour {
 	
@@ -34,6 +35,7 @@ public partial class PhonecallSceneController : MonoBehaviour {
 	}
 	
 	void PlaySceneAnimation() {
+		animation.Play();
 	}
 
 	void StopMusic() {
@@ -52,5 +54,17 @@ public partial class PhonecallSceneController : MonoBehaviour {
 		Debug.Log("Time's up! I'll need this seat");
 		Clouds.FadeOut(1.5f);
 		StartCoroutine (WaitforEffect(levelName));
+	}
+	
+	// After the call, the game goes on to the main menu, the scene after this one in GameMgr's order.
+	IEnumerator WaitTimeAndLoadNextScene() {
+		yield return new WaitForSeconds(10.0f);
+		NotifyAndLoadLevel(Scenes.MainMenuSceneName);
+	}
+	
+	// The level loads once the clouds' 1.5 s fade has ended.
+	IEnumerator WaitforEffect(string levelName) {
+		yield return new WaitForSeconds(1.5f);
+		Application.LoadLevel(levelName);
 	}
 }

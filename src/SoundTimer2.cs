@@ -31,6 +31,7 @@ public class SoundTimer2 : MonoBehaviour {
 	}
 	
 	void trigSound(){
+		lastTrig = Time.time;
 		// The index wraps to 0 after the last timer.
 		if (timerList.Count == index){	
 			index = 0;

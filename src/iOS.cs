@@ -43,4 +43,16 @@ public class iOS {
 	public static void EnableScreenDimming() {
 		Screen.sleepTimeout = (int)instance.sleepTimeout;
 	}
+	
+	// The instance exists from the first use of iOS, with the sleep timeout of that moment saved.
+	static iOS() {
+		instance = new iOS();
+		instance.Init();
+	}
+	
+	public static bool liveCameraShown { get { return iOSDevice.liveCameraShown; } }
+	public static Texture2D ARTexture { get { return iOSDevice.ARTexture; } }
+	public static bool IsNextGenDevice { get { return iOSDevice.nextGen; } }
+	public static void StartCameraCapture() { iOSDevice.StartCameraCapture(); }
+	public static void StopCameraCapture() { iOSDevice.StopCameraCapture(); }
 }
