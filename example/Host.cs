@@ -59,7 +59,7 @@ public static class Host {
 			Input.acceleration = new Vector3(Number(words[1]), Number(words[2]), Number(words[3]));
 			break;
 		case "send":
-			Find(words[1]).SendMessage(words[2], words.Length > 3 ? Value(words[3]) : null);
+			Send(Find(words[1]), words[2], words.Length > 3 ? words[3] : null);
 			break;
 		case "call":
 			Call(words[1], words.Skip(2).ToArray(), output);
@@ -77,9 +77,13 @@ public static class Host {
 
 	static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
 
-	static object Value(string text) {
-		float number;
-		return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? (object)number : text;
+	/// <summary>The argument takes the type of the receiving method's parameter.</summary>
+	static void Send(GameObject target, string method, string argument) {
+		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		MethodInfo receiver = target.GetComponents<MonoBehaviour>().SelectMany(b => b.GetType().GetMethods(flags))
+			.FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (argument == null ? 0 : 1));
+		if (receiver == null) throw new ArgumentException("no receiver " + method + " on " + target.name);
+		target.SendMessage(method, argument == null ? null : Value(argument, receiver.GetParameters()[0].ParameterType));
 	}
 
 	static object Value(string text, Type type) {
@@ -107,13 +111,18 @@ public static class Host {
 		FieldInfo field = type.GetField(name, flags);
 		string argument = arguments.FirstOrDefault();
 		object result = null;
+		bool hasValue = method == null ? argument == null : method.ReturnType != typeof(void);
 		if (method != null) result = method.Invoke(null, method.GetParameters().Select((p, i) => Value(arguments[i], p.ParameterType)).ToArray());
 		else if (property != null && argument != null) property.SetValue(null, Value(argument, property.PropertyType));
 		else if (property != null) result = property.GetValue(null);
 		else if (field != null && argument != null) field.SetValue(null, Value(argument, field.FieldType));
 		else if (field != null) result = field.GetValue(null);
 		else throw new ArgumentException("no member " + target);
-		if (result != null) output.WriteLine(target + " = " + result);
+		if (!hasValue) return;
+		// A game's data class shows its public fields.
+		if (result != null && result.GetType().IsNested && !result.GetType().IsEnum)
+			result = "{ " + string.Join(", ", result.GetType().GetFields().Select(f => f.Name + " = " + f.GetValue(result))) + " }";
+		output.WriteLine(target + " = " + (result ?? "null"));
 	}
 
 	static void Show(GameObject go, TextWriter output) {
@@ -123,7 +132,7 @@ public static class Host {
 		foreach (Component c in go.GetComponents<Component>()) {
 			string line = "  " + c.GetType().Name;
 			if (c is Behaviour && !((Behaviour)c).enabled) line += " (off)";
-			if (c is AudioSource) line += " " + ((AudioSource)c).clip + " vol " + ((AudioSource)c).volume.ToString("0.##");
+			if (c is AudioSource) line += " " + ((AudioSource)c).clip + " vol " + ((AudioSource)c).volume.ToString("0.##") + " pitch " + ((AudioSource)c).pitch;
 			if (c is Renderer) line += " " + ((Renderer)c).material.mainTexture + " " + ((Renderer)c).material.color;
 			output.WriteLine(line);
 		}

@@ -33,8 +33,11 @@ public partial class MusicManager : MonoBehaviour {
 		}
     }
 	
-	// The loop starts once the intro has ended, unless Stop faded the intro out.
+	// Both play at musicVolume again after a Stop. The loop starts once the intro has ended, unless Stop faded the
+	// intro out.
 	IEnumerator PlayClips(AudioSource intro, AudioSource loop) {
+		intro.volume = musicVolume;
+		loop.volume = musicVolume;
 		intro.Play();
 		while (intro.isPlaying)
 			yield return null;

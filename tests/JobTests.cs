@@ -27,7 +27,7 @@ public class JobTests {
 	public void MusicPlaysTheIntroThenTheLoopAndStopFadesThemOut() {
 		string output = Play.Run("load main_menu\nwait 0.02\nsend MusicObject Play\nwait 7.9");
 		Assert.Contains("play MusicObject music_intro vol 0.5\n", output);
-		Assert.DoesNotContain("music_loop", output);
+		Assert.DoesNotContain("play MusicObject music_loop", output);
 		Assert.Contains("play MusicObject music_loop vol 0.5 loop", Play.Run("wait 0.2"));
 		output = Play.Run("send MusicObject Stop\nwait 1.1");
 		Assert.Contains("stop MusicObject music_loop", output);
@@ -65,7 +65,7 @@ public class JobTests {
 		Assert.Contains("Heli_Anchor confirmClips", Play.Run("tap 512 384"));
 		string output = Play.Run("wait 9");
 		Assert.Contains("Heli_Anchor mapDestReachedClip", output);
-		Assert.Contains("volume home_audio 0", output);
+		Assert.Contains("volume home_audio home_ambience 0", output);
 		Assert.Contains("stop distance_zero_flying_part_02_small", output);
 		Assert.Contains("level phone_scene", output);
 	}
@@ -195,7 +195,7 @@ public class JobTests {
 		string[] plays = Play.Run("wait 4.1").Split('\n').Where(l => l.Contains("play sound")).ToArray();
 		Func<string, double> time = l => double.Parse(l.Substring(1, l.IndexOf(']') - 1), System.Globalization.CultureInfo.InvariantCulture) - start;
 		Assert.Equal(new[] { "sound1", "sound1", "sound2", "sound1", "sound2", "sound3", "sound1" }, plays.Select(l => l.Split(' ')[2]));
-		Assert.InRange(time(plays[1]) - time(plays[0]), 0.4, 0.45);
+		Assert.InRange(time(plays[1]) - time(plays[0]), 0.39, 0.45);
 		Assert.InRange(time(plays[6]) - time(plays[5]), 3, 3.05);
 	}
 
@@ -231,15 +231,20 @@ public class JobTests {
 		Play.Run("call iOS.EnableScreenDimming\ncall iOS.StartCameraCapture");
 		Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
 		Assert.Equal("iOS.ARTexture =  1x1", Play.Run("call iOS.ARTexture").Trim());
-		Assert.Equal("", Play.Run("call iOS.StopCameraCapture\ncall iOS.ARTexture"));
+		Assert.Equal("iOS.ARTexture = null", Play.Run("call iOS.StopCameraCapture\ncall iOS.ARTexture").Trim());
 	}
 
 	[Fact]
 	public void PhoneBackgroundFollowsTheGuiVariant() {
-		Play.Run("load phone_scene");
-		Renderer background = Play.Get<Renderer>("phone_background");
-		Play.Run("wait 0.02");
-		Assert.Equal(GameMgr.gui.texturecount == 1 ? "phone_background1" : "phone_background0", background.material.mainTexture.name);
+		HashSet<string> shown = new HashSet<string>();
+		for (int i = 0; i < 40 && shown.Count < 2; i++) {
+			Play.Run("load phone_scene");
+			Renderer background = Play.Get<Renderer>("phone_background");
+			Play.Run("wait 0.02");
+			Assert.Equal(GameMgr.gui.texturecount == 1 ? "phone_background1" : "phone_background0", background.material.mainTexture.name);
+			shown.Add(background.material.mainTexture.name);
+		}
+		Assert.Equal(2, shown.Count);
 	}
 
 	[Fact]

@@ -160,6 +160,7 @@ public class Component : Object {
 	public Renderer renderer { get { return gameObject.renderer; } }
 	public GUIText guiText { get { return gameObject.guiText; } }
 	public void SendMessage(string method, object value = null) { gameObject.SendMessage(method, value); }
+	public override string ToString() { return gameObject.name + " (" + GetType().Name + ")"; }
 
 	internal virtual Component Copy() {
 		Component c = (Component)MemberwiseClone();
