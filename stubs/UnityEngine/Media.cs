@@ -82,7 +82,7 @@ public class AudioSource : Behaviour {
 			if (Engine.loading) heard = value;
 			else if (Math.Abs(value - heard) >= .1f || (value == 0 && heard != 0)) {
 				heard = value;
-				Engine.Record("volume " + gameObject.name + " " + clip + " " + value.ToString("0.##"));
+				Engine.Record("volume " + gameObject.name + (clip ? " " + clip.name : "") + " " + value.ToString("0.##"));
 			}
 			level = value;
 		}
