@@ -16,7 +16,6 @@ public static class Engine {
 	public static Action<string> Recorded;
 	/// <summary>Builds the named scene's objects; set by the host.</summary>
 	public static Action<string> BuildScene;
-	public static string level;
 	internal static string pendingLevel;
 	internal static bool loading;
 	internal static double now;
@@ -43,7 +42,6 @@ public static class Engine {
 		foreach (GameObject go in objects.ToArray()) Object.Destroy(go);
 		routines.Clear();
 		pendingLevel = null;
-		level = scene;
 		Record("level " + scene);
 		loading = true;
 		try { BuildScene(scene); } finally { loading = false; }

@@ -90,13 +90,14 @@ public class AudioSource : Behaviour {
 	public bool isPlaying { get { return startTime >= 0 && (loop || !clip || Engine.now - startTime < clip.length); } }
 	public void Play() {
 		startTime = Engine.now;
-		Engine.Record("play " + gameObject.name + " " + clip + " vol " + level.ToString("0.##") + (loop ? " loop" : ""));
+		Played(clip, loop ? " loop" : "");
 	}
 	public void Stop() {
 		if (isPlaying) Engine.Record("stop " + gameObject.name + " " + clip);
 		startTime = -1;
 	}
-	public void PlayOneShot(AudioClip oneShot) { Engine.Record("play " + gameObject.name + " " + oneShot + " vol " + level.ToString("0.##") + " once"); }
+	public void PlayOneShot(AudioClip oneShot) { Played(oneShot, " once"); }
+	void Played(AudioClip played, string how) { Engine.Record("play " + gameObject.name + " " + played + " vol " + level.ToString("0.##") + how); }
 }
 
 public class AnimationClip : Object {

@@ -86,7 +86,6 @@ public sealed class GameObject : Object {
 		return c;
 	}
 
-	public bool activeSelf { get { return active; } }
 	public bool activeInHierarchy { get { return active && !destroyed && (!transform.parent || transform.parent.gameObject.activeInHierarchy); } }
 	public void SetActive(bool value) {
 		active = value;
