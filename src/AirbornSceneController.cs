@@ -63,7 +63,7 @@ public partial class AirbornSceneController : MonoBehaviour {
 	
 	void Update () {
 		// Capture is restarted whenever the live camera is not shown. Clearing texture makes
-		// StartCameraCapture wait for a fresh one.
+		// StartCameraCapture take a fresh one.
 		if (!iOS.liveCameraShown) {
 			texture = null;
 			StartCameraCapture();
@@ -82,7 +82,7 @@ public partial class AirbornSceneController : MonoBehaviour {
 		// shouldBeRight is true when the absolute z of the camera's right axis lies within 0.2 of
 		// sinpi4.
 		Vector3 headingVector = cameraTransform.TransformDirection(Vector3.right);
-		const float sinpi4 = 0.54030231f;
+		const float sinpi4 = 0.70710678f;
 		bool shouldBeRight = isEqual(
 			headingVector.z > 0 ? headingVector.z : -headingVector.z, sinpi4, 0.2f
 		);
@@ -120,10 +120,11 @@ public partial class AirbornSceneController : MonoBehaviour {
 	void StartCameraCapture() {
 		iOS.StartCameraCapture();
 		
-		// This spins inside the frame until iOS.ARTexture returns a texture, so the frame blocks
-		// until one arrives.
-		while(texture == null) {
-			texture = iOS.ARTexture;
+		// Without a texture yet, the next frame's Update asks again, so the frame never blocks.
+		texture = iOS.ARTexture;
+		if(texture == null) {
+			doesSupportAR = false;
+			return;
 		}
 		
 		doesSupportAR = TextureHasValidSize(texture);
@@ -153,12 +154,12 @@ public partial class AirbornSceneController : MonoBehaviour {
 	}
 	
 	void ReplaceCameraWithSkydome() {
-		// The camera is moved to the helicopter's origin before cameraGroup is destroyed. The
-		// skydome and skybox then follow it.
+		// The camera is moved to the helicopter's origin, and the first fallback destroys
+		// cameraGroup. The skydome and skybox then follow the camera.
 		Camera.main.transform.parent = copterObject.transform;
 		Camera.main.transform.localPosition = new Vector3(0,0,0);
 		Camera.main.transform.localRotation = Quaternion.identity;
-		GameObject.Destroy(cameraGroup.gameObject);
+		if(cameraGroup) GameObject.Destroy(cameraGroup.gameObject);
         SkyDome.cameraTransform = Camera.main.transform;
         Skybox.cameraTransform = Camera.main.transform;
 	}

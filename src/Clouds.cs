@@ -27,8 +27,8 @@ public partial class Clouds{
   		gobjs = GameObject.FindObjectsOfType(typeof(GameObject)) as GameObject[];
 		
 		foundCount = 0;
-		// The same array is rescanned until two matches are counted in one pass.
-		while(foundCount < 2){
+		// The array is scanned once; each match moves out, and with none nothing does.
+		if(foundCount < 2){
 			foundCount = 0;
 			
 			foreach(GameObject gobj in gobjs){

@@ -216,6 +216,9 @@ public class JobTests {
 		Assert.InRange(particles.renderer.material.color.a, 0.45f, 0.55f);
 		Play.Run("wait 0.8");
 		Assert.Equal(0f, particles.renderer.material.color.a);
+		System.Threading.Thread fadeIn = new System.Threading.Thread(() => Clouds.FadeIn(2)) { IsBackground = true };
+		fadeIn.Start();
+		Assert.True(fadeIn.Join(5000), "FadeIn without clouds returns");
 		Play.Run("load helicopter_in_air\ncall Clouds.FadeIn 2\nwait 1.01");
 		Assert.InRange(GameObject.Find("clouds_pass").transform.position.y, 4.5f, 5.5f);
 		Play.Run("wait 1.1");
