@@ -20,32 +20,21 @@ public partial class Clouds{
 	
 	
 	public static void FadeIn(float duration){
-		int foundCount;
 		GameObject[] gobjs;
-		GameObject cloudObj;
 		
   		gobjs = GameObject.FindObjectsOfType(typeof(GameObject)) as GameObject[];
 		
-		foundCount = 0;
 		// The array is scanned once; each match moves out, and with none nothing does.
-		if(foundCount < 2){
-			foundCount = 0;
-			
-			foreach(GameObject gobj in gobjs){
-					// Each match gets its own new controller object to run its move-out coroutine.
-					if (gobj.name == "fluffyClouds(Clone)"){	
-						foundCount+=1;
-						cloudObj = gobj;
-				   		((MonoBehaviour)(new GameObject()).AddComponent(typeof(FluffyCloudsController))).StartCoroutine(MoveOut(0.01f, cloudObj, duration));
-					}
-					
-					if (gobj.name == "clouds_pass"){
-						foundCount+=1;				
-						cloudObj = gobj;
-				   		((MonoBehaviour)(new GameObject()).AddComponent(typeof(FluffyCloudsController))).StartCoroutine(MoveOut(0.01f, cloudObj, duration));
-					}
+		foreach(GameObject gobj in gobjs){
+			// Each match gets its own new controller object to run its move-out coroutine.
+			if (gobj.name == "fluffyClouds(Clone)"){	
+				((MonoBehaviour)(new GameObject()).AddComponent(typeof(FluffyCloudsController))).StartCoroutine(MoveOut(0.01f, gobj, duration));
 			}
-		}		
+			
+			if (gobj.name == "clouds_pass"){
+				((MonoBehaviour)(new GameObject()).AddComponent(typeof(FluffyCloudsController))).StartCoroutine(MoveOut(0.01f, gobj, duration));
+			}
+		}
 	}
 	
 	
