@@ -184,20 +184,19 @@ public static class GameMgr{
 	/// </summary>
 	private static void initArray(){
 		List<int> templist = new List<int>();
-		int counter = 0;
+		int candidate = 0;
 		while (templist.Count <numtrips){
-			counter = UnityEngine.Random.Range(1,numtrips+1);
-			if (!templist.Contains(counter))
-					templist.Add(counter);
+			candidate = UnityEngine.Random.Range(1,numtrips+1);
+			if (!templist.Contains(candidate))
+					templist.Add(candidate);
 		}
 		randomplaceArray = templist.ToArray();
 		
 		templist = new List<int>();
-		counter = 0;
 		while (templist.Count <numtrips){
-			counter = UnityEngine.Random.Range(1,numtrips+1);
-			if (!templist.Contains(counter))
-					templist.Add(counter);
+			candidate = UnityEngine.Random.Range(1,numtrips+1);
+			if (!templist.Contains(candidate))
+					templist.Add(candidate);
 		}
 		randompassengerArray = templist.ToArray();
 	}

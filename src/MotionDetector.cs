@@ -7,7 +7,7 @@ public partial class MotionDetector : MonoBehaviour {
 	public float updateInterval = 0.25f;
 	
     private float magnituteThreshold;
-	private float m;
+	private float sqrMagnitude;
 
 	void Start() {
 		// Next-gen devices use the smaller threshold: 1e-4 against 1e-2.
@@ -22,9 +22,9 @@ public partial class MotionDetector : MonoBehaviour {
 		Vector3 last = Input.acceleration;
 		while (true) {
 			yield return new WaitForSeconds(updateInterval);
-			m = (Input.acceleration - last).sqrMagnitude;
+			sqrMagnitude = (Input.acceleration - last).sqrMagnitude;
 			last = Input.acceleration;
-			if (m < magnituteThreshold) {
+			if (sqrMagnitude < magnituteThreshold) {
 				SendMessage("OnStoppedMoving");
 				yield break;
 			}

@@ -7,19 +7,19 @@ public class PhoneBackground : MonoBehaviour {
 	private  Material myMaterial;
 
 	void Start(){
-		int bgarray = -1;
+		int textureIndex = -1;
 		// texturecount 1 picks texture 1; any other value picks texture 0. The list needs two
 		// entries.
 		if(GameMgr.gui.texturecount == 1 ){
-			bgarray = 1;
+			textureIndex = 1;
 		}else{
-			bgarray = 0;
+			textureIndex = 0;
 		}
-		setTexturenum(bgarray);
+		setTexturenum(textureIndex);
 	}
 	void setTexturenum(int num){
-		myMaterial = (Material)this.renderer.material;
-		myMaterial.SetTexture("_MainTex", (Texture)textureList[num]); 
+		myMaterial = this.renderer.material;
+		myMaterial.SetTexture("_MainTex", textureList[num]); 
 	}
 	
 }
