@@ -109,9 +109,9 @@ public class GUIAirController : MonoBehaviour {
 	}
 	
 	void updateCopterRect(){
-		// The progress fraction is elapsed over journeyDuration; the *100 factors cancel. For
-		// example, 75 s of 150 puts the icon halfway. Lerp clamps the position after the end.
-		copterRect = new Rect(Mathf.Lerp(copterstartX, copterendX, ((Time.time-starttime)*100)/(journeyDuration*100)),Screen.height*.078f , 200, 100 );
+		// The progress fraction is elapsed over journeyDuration. For example, 75 s of 150 puts the
+		// icon halfway. Lerp clamps the position after the end.
+		copterRect = new Rect(Mathf.Lerp(copterstartX, copterendX, (Time.time-starttime)/journeyDuration),Screen.height*.078f , 200, 100 );
 	}
 	
 	void playLandingHelpSnd(){
@@ -126,7 +126,7 @@ public class GUIAirController : MonoBehaviour {
 	}
 	
 	public void fadeOut(){
-		fadeOut(2.0f);
+		fadeOut(EndGameController.FadeOutDurationInSeconds);
 	}
 	public void fadeOut(float fadetime){
 		Debug.Log ("fade out " + fadetime);
@@ -243,7 +243,7 @@ public class GUIAirController : MonoBehaviour {
 		
 			if (Physics.Raycast(ray, out hit, 2000)){							
 				GameObject obj = hit.collider.gameObject;
-				if ((Helicopter) obj.GetComponent("Helicopter")){
+				if (obj.GetComponent("Helicopter")){
 				
 					if (hasLandingHelp)		
 						fadeOut();

@@ -12,9 +12,7 @@ public partial class PhonecallSceneController : MonoBehaviour {
 		GameMgr.reSeedGame();
 		
 		
-		GameObject o = GameObject.Find ("ground_cloud_cast_shadow");
-		AudioSource asrc = o.audio;
-		asrc.volume = new GameMgr.FaderAudioVariant().getValue();
+		GameObject.Find ("ground_cloud_cast_shadow").audio.volume = new GameMgr.FaderAudioVariant().getValue();
 		
 		GameObject[] gobjs = FindObjectsOfType(typeof(GameObject)) as GameObject[];
 		foreach(GameObject gobj in gobjs){
