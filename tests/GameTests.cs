@@ -4,8 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of the job list, run through the host example.</summary>
-public class JobTests {
+/// <summary>One test for each part of the game, run through the host example.</summary>
+public class GameTests {
 	[Fact]
 	public void IntroStartsTheGameAfterTheMovie() {
 		string output = Play.Run("load intro\nwait 2.9");

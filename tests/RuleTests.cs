@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on: the game's counting, the GUI fades and the camera capture.</summary>
+/// <summary>The rules that the scenes rest on: the game's counting, the GUI fades and the camera capture.</summary>
 public class RuleTests {
 	static int[] Order(string name) {
 		return (int[])typeof(GameMgr).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
