@@ -62,10 +62,9 @@ public partial class AirbornSceneController : MonoBehaviour {
 	}
 	
 	void Update () {
-		// Capture is restarted whenever the live camera is not shown. Clearing texture makes
-		// StartCameraCapture take a fresh one.
+		// Capture is restarted whenever the live camera is not shown; StartCameraCapture takes a
+		// fresh texture.
 		if (!iOS.liveCameraShown) {
-			texture = null;
 			StartCameraCapture();
 		}
 		
