@@ -27,11 +27,7 @@ public partial class Clouds{
 		// The array is scanned once; each match moves out, and with none nothing does.
 		foreach(GameObject gobj in gobjs){
 			// Each match gets its own new controller object to run its move-out coroutine.
-			if (gobj.name == "fluffyClouds(Clone)"){	
-				((MonoBehaviour)(new GameObject()).AddComponent(typeof(FluffyCloudsController))).StartCoroutine(MoveOut(0.01f, gobj, duration));
-			}
-			
-			if (gobj.name == "clouds_pass"){
+			if (gobj.name == "fluffyClouds(Clone)" || gobj.name == "clouds_pass"){
 				((MonoBehaviour)(new GameObject()).AddComponent(typeof(FluffyCloudsController))).StartCoroutine(MoveOut(0.01f, gobj, duration));
 			}
 		}
